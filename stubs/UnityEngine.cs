@@ -235,7 +235,7 @@ namespace UnityEngine
 
         static List<T> Components<T>() where T : Component
         {
-            return scene.ToList().SelectMany(o => o.components.OfType<T>()).ToList();
+            return scene.SelectMany(o => o.components.OfType<T>()).ToList();
         }
 
         static bool Live(Component c) { return !c.destroyed && !c.gameObject.destroyed; }
