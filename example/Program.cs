@@ -31,8 +31,9 @@ static class Program
         EngineLoop.Frame();
         Button("StartButton").goToSimPage();
         EngineLoop.Frame();
-        GameObject.Find("SpawnScaleSlider").GetComponent<Slider>().value = rate;
-        GameObject.Find("SpawnScaleSlider").GetComponent<SpawnSlider>().spawnSlider();
+        GameObject slider = GameObject.Find("SpawnScaleSlider");
+        slider.GetComponent<Slider>().value = rate;
+        slider.GetComponent<SpawnSlider>().spawnSlider();
         EngineLoop.Run(seconds);
         Button("ResultsButton").goToResultsScene();
         EngineLoop.Frame();
