@@ -72,16 +72,14 @@ static class Program
         new GameObject("StartButton").AddComponent<SceneChange>();
     }
 
-    // A passenger prefab walking to one goal.
-    static GameObject Agent(Transform[] goals, int destination)
+    // A passenger prefab walking to a random one of goals, listed in the order of the keys' columns.
+    static GameObject Agent(string name, Transform[] goals)
     {
-        GameObject agent = EngineLoop.Prefab("Agent to " + goalNames[destination]);
+        GameObject agent = EngineLoop.Prefab(name);
         agent.tag = "agent";
         agent.AddComponent<NavMeshAgent>();
         agent.AddComponent<Collider>();
-        AgentNav nav = agent.AddComponent<AgentNav>();
-        nav.potentialGoals = new[] { goals[destination] };
-        nav.destination = destination;
+        agent.AddComponent<AgentNav>().potentialGoals = goals;
         return agent;
     }
 
@@ -89,10 +87,10 @@ static class Program
     {
         Transform[] goals = goalNames.Select((n, i) => Place("Goal " + n, goalPositions[i])).ToArray();
 
-        // The entrance at point 1: passengers for every other goal, the train (C) among them.
+        // The entrance at point 1: passengers for any of the nine goals, the train (C) among them.
         AgentSpawner entrance = goals[0].gameObject.AddComponent<AgentSpawner>();
         entrance.spawnLocation = 0;
-        entrance.agentList = Enumerable.Range(1, 8).Select(d => Agent(goals, d)).ToArray();
+        entrance.agentList = new[] { Agent("Passenger", goals) };
 
         // The track: the train stops at the station, then at the end of the line.
         Transform[] checkpoints = { Place("Track start", new Vector3(-600, 0, -50)), Place("Station", new Vector3(0, 0, -50)), Place("Track end", new Vector3(600, 0, -50)) };
@@ -112,7 +110,7 @@ static class Program
         TrainDoorSpawner door = Place("Train door", new Vector3(40, 0, -20)).gameObject.AddComponent<TrainDoorSpawner>();
         door.stationTrigger = station;
         door.spawnLocation = 7;
-        door.agentList = Enumerable.Range(0, 6).Select(d => Agent(goals, d)).ToArray();
+        door.agentList = new[] { Agent("Alighting passenger", goals.Take(6).ToArray()) };
 
         // Boarding passengers wait in the box, then cross the boarding trigger on their way to C.
         Transform hold = Place("Platform hold", new Vector3(0, 0, -12));

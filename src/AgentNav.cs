@@ -24,7 +24,8 @@ public class AgentNav : MonoBehaviour
         startTime = Time.time;
         // generate random number
         // set target destination
-        finalGoal = potentialGoals[UnityEngine.Random.Range(0, potentialGoals.Length)];
+        destination = UnityEngine.Random.Range(0, potentialGoals.Length);
+        finalGoal = potentialGoals[destination];
         agent = GetComponent<NavMeshAgent>();
         agent.SetDestination(finalGoal.position);
 

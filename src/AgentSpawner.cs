@@ -20,9 +20,9 @@ public class AgentSpawner : MonoBehaviour
         // Re-read every frame so slider changes take effect immediately.
         spawnRate = PlayerPrefs.GetFloat("spawn");
         _ticks = _ticks + 1;
-        // Spawns every (spawnRate * 30)th frame. A rate of 2 spawns every 60th frame, and 1.5
-        // every 45th. A rate of 0 makes the modulo NaN, so nothing spawns.
-        if (_ticks % (spawnRate * 30) == 0)
+        // Spawns every (spawnRate * 30)th frame, rounded to a whole frame. A rate of 2 spawns every
+        // 60th frame, and 1.5 every 45th. A rate of 0 makes the modulo NaN, so nothing spawns.
+        if (_ticks % Mathf.Round(spawnRate * 30) == 0)
         {
             // Spawns Agent randomly
             GameObject spawned = Instantiate(agentList[Random.Range(0, agentList.Length)], transform.position, transform.rotation);

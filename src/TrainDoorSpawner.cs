@@ -33,9 +33,9 @@ public class TrainDoorSpawner : MonoBehaviour
             // ticks advance only while a train is present. The count pauses between trains and
             // carries over rather than restarting.
             ticks = ticks + 1;
-            // One spawn every (spawnRate * 30) at-station frames, so a rate of 2 means every 60th
-            // frame.
-            if (ticks % (spawnRate * 30) == 0)
+            // One spawn every (spawnRate * 30) at-station frames, rounded to a whole frame, so a
+            // rate of 2 means every 60th frame.
+            if (ticks % Mathf.Round(spawnRate * 30) == 0)
             {
                 // Spawns Agent randomly
                 GameObject spawned = Instantiate(agentList[Random.Range(0, agentList.Length)], transform.position, transform.rotation);

@@ -39,9 +39,9 @@ public class TrainMove : MonoBehaviour
         float z = (distance-distToDest+speed) / distance;
         this.transform.position = (1f - z) * checkpoints[i-1].position + z * checkpoints[i].position;
         
-        //stop before checkpt
-        if (distToDest < 100){
-            speed -=0.12f;
+        //slow before checkpt, creeping on at 0.1 until it is reached
+        if (distToDest < 100 && !isStopped){
+            speed = Mathf.Max(speed - 0.12f, 0.1f);
         }
         
         if (speed < 0){

@@ -13,6 +13,7 @@ public class TrainSpawn : MonoBehaviour
     {
         currentTime = Time.time;
         GameObject train = Instantiate(trainPrefab, transform.position, transform.rotation);
+        train.GetComponent<TrainMove>().enabled =true;
     }
 
     // Update is called once per frame

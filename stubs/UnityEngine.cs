@@ -139,6 +139,12 @@ namespace UnityEngine
         public static int Range(int min, int max) { return random.Next(min, max); }
     }
 
+    public static class Mathf
+    {
+        public static float Max(float a, float b) { return Math.Max(a, b); }
+        public static float Round(float f) { return (float)Math.Round(f); }
+    }
+
     // Kept in memory for the run; a missing key reads 0.
     public static class PlayerPrefs
     {

@@ -31,11 +31,11 @@ public class StationTests
         return box;
     }
 
-    static GameObject AgentPrefab(Transform goal)
+    static GameObject AgentPrefab(params Transform[] goals)
     {
         GameObject agent = EngineLoop.Prefab("Agent");
         agent.AddComponent<NavMeshAgent>();
-        agent.AddComponent<AgentNav>().potentialGoals = new[] { goal };
+        agent.AddComponent<AgentNav>().potentialGoals = goals;
         return agent;
     }
 
@@ -83,15 +83,16 @@ public class StationTests
     }
 
     [Theory]
-    [InlineData(1f, true)]
-    [InlineData(0f, false)]
-    public void EntranceSpawnsEvery30FramesAtRate1AndNeverAtRate0(float rate, bool spawns)
+    [InlineData(1f, 30, true)]
+    [InlineData(1.23f, 37, true)]
+    [InlineData(0f, 30, false)]
+    public void EntranceSpawnsEveryRateTimes30FramesAndNeverAtRate0(float rate, int frames, bool spawns)
     {
         PlayerPrefs.SetFloat("spawn", rate);
         AgentSpawner spawner = new GameObject("entrance").AddComponent<AgentSpawner>();
         spawner.agentList = new[] { AgentPrefab(Place("goal", new Vector3(50, 0, 0))) };
         spawner.spawnLocation = 4;
-        Frames(29);
+        Frames(frames - 1);
         Assert.Null(GameObject.Find("Agent(Clone)"));
         EngineLoop.Frame();
         GameObject spawned = GameObject.Find("Agent(Clone)");
@@ -100,20 +101,24 @@ public class StationTests
     }
 
     [Fact]
-    public void ArrivalFoldsRunTimeIntoRunningMean()
+    public void ArrivalFoldsRunTimeIntoTheWalkedRoutesRunningMean()
     {
-        PlayerPrefs.SetFloat("12time", 10f);
-        PlayerPrefs.SetFloat("12count", 3f);
-        GameObject agent = Object.Instantiate(AgentPrefab(Place("point 2", new Vector3(7, 0, 0))), new Vector3(), new Quaternion());
-        AgentNav nav = agent.GetComponent<AgentNav>();
-        nav.destination = 1;
-        float start = Time.time;
-        for (int n = 0; n < 300 && GameObject.Find("Agent(Clone)") != null; n++) EngineLoop.Frame();
-        float run = Time.time - EngineLoop.FrameTime - start;
-        Assert.Null(GameObject.Find("Agent(Clone)"));
+        PlayerPrefs.SetFloat("C2time", 10f);
+        PlayerPrefs.SetFloat("C2count", 3f);
+        // Goals follow the keys' columns; agents from the train door (row C) walk until one picks point 2.
+        GameObject prefab = AgentPrefab(Place("point 1", new Vector3(-7, 0, 0)), Place("point 2", new Vector3(7, 0, 0)));
+        float run = 0f;
+        for (int tries = 0; tries < 50 && PlayerPrefs.GetFloat("C2count") == 3f; tries++)
+        {
+            Object.Instantiate(prefab, new Vector3(), new Quaternion()).GetComponent<AgentNav>().spawnLocation = 7;
+            float start = Time.time;
+            for (int n = 0; n < 300 && GameObject.Find("Agent(Clone)") != null; n++) EngineLoop.Frame();
+            run = Time.time - EngineLoop.FrameTime - start;
+            Assert.Null(GameObject.Find("Agent(Clone)"));
+        }
         Assert.InRange(run, 1.7f, 1.9f);
-        Assert.Equal((30f + run) / 4f, PlayerPrefs.GetFloat("12time"), 4);
-        Assert.Equal(4f, PlayerPrefs.GetFloat("12count"));
+        Assert.Equal((30f + run) / 4f, PlayerPrefs.GetFloat("C2time"), 4);
+        Assert.Equal(4f, PlayerPrefs.GetFloat("C2count"));
     }
 
     [Fact]
@@ -127,6 +132,7 @@ public class StationTests
         spawn.trainPrefab = prefab;
         spawn.timeInterval = 2f;
         EngineLoop.Frame();
+        Assert.True(GameObject.Find("Train(Clone)").GetComponent<TrainMove>().enabled);
         GameObject.Find("Train(Clone)").name = "first";
         Frames(59);
         Assert.Null(GameObject.Find("Train(Clone)"));
@@ -134,16 +140,18 @@ public class StationTests
         Assert.True(GameObject.Find("Train(Clone)").GetComponent<TrainMove>().enabled);
     }
 
-    [Fact]
-    public void TrainStopsAtEachCheckpointThenIsDestroyed()
+    [Theory]
+    [InlineData(5f)]
+    [InlineData(1f)]
+    public void TrainStopsAtEachCheckpointThenIsDestroyed(float speed)
     {
         Transform station = Place("station", new Vector3(300, 0, 0));
         TrainMove train = new GameObject("Train").AddComponent<TrainMove>();
         train.checkpoints = new[] { Place("start", new Vector3()), station, Place("end", new Vector3(600, 0, 0)) };
-        train.speed = 5f;
+        train.speed = speed;
         train.stopDuration = 2f;
         int atStation = 0, frames = 0;
-        for (; frames < 1000 && GameObject.Find("Train") != null; frames++)
+        for (; frames < 5000 && GameObject.Find("Train") != null; frames++)
         {
             EngineLoop.Frame();
             if (train.transform.position.x == 300f) atStation++;
@@ -184,7 +192,7 @@ public class StationTests
     [Fact]
     public void DoorSpawnsOnlyWhileTrainIsAtStation()
     {
-        PlayerPrefs.SetFloat("spawn", 1f);
+        PlayerPrefs.SetFloat("spawn", 1.23f);
         Transform station = Place("station", new Vector3(100, 0, 0));
         station.gameObject.AddComponent<TrainStationTrigger>();
         TrainDoorSpawner door = new GameObject("door").AddComponent<TrainDoorSpawner>();
@@ -194,7 +202,7 @@ public class StationTests
         Frames(60);
         Assert.Null(GameObject.Find("Agent(Clone)"));
         station.GetComponent<TrainStationTrigger>().atStation = true;
-        Frames(30);
+        Frames(37);
         Assert.Equal(7, GameObject.Find("Agent(Clone)").GetComponent<AgentNav>().spawnLocation);
     }
 
